@@ -1,0 +1,8 @@
+namespace AlviLin.WifiSamurai.Utilities
+{
+    public enum ErrorTypes
+    {
+        XML_ERROR,
+        POSTING_FAILURE
+    }
+}
