@@ -1,7 +1,12 @@
 #!/usr/bin/env bash
 # Builds and starts WiFi Samurai under Mono with its stand-ins, on the X display it is given.
+# The settings server stand-in (stubs/settings_server.py) runs beside it as its HTTP proxy.
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build 002_AlviLinWifiSamurai >/dev/null
-export MONO_REGISTRY_PATH=$PWD/stubs/registry
-exec mono 002_AlviLinWifiSamurai/bin/Debug/net48/AlviLinWifiSamurai.exe
+coproc SERVER { exec python3 stubs/settings_server.py; }
+trap 'kill $SERVER_PID' EXIT
+read -r port <&"${SERVER[0]}"
+echo "settings server stand-in on 127.0.0.1:$port"
+MONO_REGISTRY_PATH=$PWD/stubs/registry http_proxy=http://127.0.0.1:$port \
+    mono 002_AlviLinWifiSamurai/bin/Debug/net48/AlviLinWifiSamurai.exe
