@@ -146,7 +146,7 @@ namespace MetaGeek.Net.NativeWifi
                 Console.WriteLine("WLAN: connected with profile '{0}'", profile);
             }
 
-            /// <summary>The current profile, and the BSSID of the visible network with its SSID.</summary>
+            /// <summary>The current profile, and the BSSID of the visible network with its SSID bytes.</summary>
             public Wlan.WlanConnectionAttributes CurrentConnection
             {
                 get
@@ -155,13 +155,13 @@ namespace MetaGeek.Net.NativeWifi
                     {
                         throw new Win32Exception(ERROR_INVALID_STATE);
                     }
-                    string ssid = Profile(profiles[current])["SSIDConfig"]["SSID"]["name"].InnerText;
+                    string ssid = Profile(profiles[current])["SSIDConfig"]["SSID"]["hex"].InnerText.Trim().ToUpperInvariant();
                     Wlan.WlanConnectionAttributes attributes = new Wlan.WlanConnectionAttributes();
                     attributes.profileName = current;
                     attributes.wlanAssociationAttributes.dot11Bssid = new byte[0];
                     foreach (Wlan.WlanBssEntry entry in GetNetworkBssList())
                     {
-                        if (Encoding.ASCII.GetString(entry.dot11Ssid.SSID) == ssid)
+                        if (BitConverter.ToString(entry.dot11Ssid.SSID).Replace("-", "") == ssid)
                         {
                             attributes.wlanAssociationAttributes.dot11Bssid = entry.dot11Bssid;
                         }
@@ -213,7 +213,7 @@ namespace MetaGeek.Net.NativeWifi
             private static Wlan.Dot11Ssid Ssid(string name)
             {
                 Wlan.Dot11Ssid ssid;
-                ssid.SSID = Encoding.ASCII.GetBytes(name);
+                ssid.SSID = Encoding.UTF8.GetBytes(name);
                 ssid.SSIDLength = (uint)ssid.SSID.Length;
                 return ssid;
             }

@@ -70,12 +70,23 @@ namespace AlviLin.Tests
 
             WifiConnect.WifiInfo[] networks = wifi.scanAvailableNetworks();
 
-            Assert.Equal(new[] { "HomeNet", "OfficeNet", "OldRouter", "CafeFree" }, networks.Select(n => n.ssid).ToArray());
+            // An SSID's bytes are read a character each, so the UTF-8 name Café reads as CafÃ©.
+            Assert.Equal(new[] { "HomeNet", "OfficeNet", "OldRouter", "CafeFree", "Caf\u00c3\u00a9" }, networks.Select(n => n.ssid).ToArray());
             WifiConnect.WifiInfo office = networks[1];
             Assert.Equal(70u, office.sigStrength);
             Assert.Equal(new byte[] { 0x00, 0x1a, 0x2b, 0x3c, 0x4d, 0x02 }, office.bssid);
-            Assert.Equal(new[] { WifiConnect.auth.WPA2PSK, WifiConnect.auth.WPAPSK, WifiConnect.auth.shared, WifiConnect.auth.open }, networks.Select(n => n.auth).ToArray());
-            Assert.Equal(new[] { WifiConnect.encr.AES, WifiConnect.encr.TKIP, WifiConnect.encr.WEP, WifiConnect.encr.none }, networks.Select(n => n.encr).ToArray());
+            Assert.Equal(new[] { WifiConnect.auth.WPA2PSK, WifiConnect.auth.WPAPSK, WifiConnect.auth.shared, WifiConnect.auth.open, WifiConnect.auth.open }, networks.Select(n => n.auth).ToArray());
+            Assert.Equal(new[] { WifiConnect.encr.AES, WifiConnect.encr.TKIP, WifiConnect.encr.WEP, WifiConnect.encr.none, WifiConnect.encr.none }, networks.Select(n => n.encr).ToArray());
+
+            // Connecting with a scanned name stores a profile for that network's SSID bytes.
+            wifi.connect(networks[4].ssid, networks[4].auth, networks[4].encr, "", 0, false);
+            Assert.Contains(wifi.getProfiles(), p => p.Contains("<hex> 436166c3a9</hex>"));
+
+            // With no connection, a scan outside major version 6 gives the networks with no BSSID.
+            wifi.deletePrefNetwork(networks[4].ssid);
+            OnOsMajor(5, () => networks = wifi.scanAvailableNetworks());
+            Assert.Equal(5, networks.Length);
+            Assert.All(networks, n => Assert.Null(n.bssid));
         }
 
         [Fact]
@@ -94,10 +105,7 @@ namespace AlviLin.Tests
         public void SetAdapterPowerSwitchesTheWirelessConnectionOnlyOnXpAndVista(int osMajor)
         {
             // WifiPower goes through the shell on major version 5 and through WMI on 6.
-            FieldInfo os = typeof(Environment).GetField("os", BindingFlags.NonPublic | BindingFlags.Static);
-            object machineOs = os.GetValue(null);
-            os.SetValue(null, new OperatingSystem(PlatformID.Win32NT, new Version(osMajor, 1)));
-            try
+            OnOsMajor(osMajor, () =>
             {
                 wifi.setAdapterPower(WifiConnect.PowerStatus.Disable);
                 Assert.False(NetworkConnections.IsEnabled("Wireless Network Connection"));
@@ -105,6 +113,18 @@ namespace AlviLin.Tests
 
                 wifi.setAdapterPower(WifiConnect.PowerStatus.Enable);
                 Assert.True(NetworkConnections.IsEnabled("Wireless Network Connection"));
+            });
+        }
+
+        /// <summary>Runs the action while Mono's cached Environment.OSVersion has this major version.</summary>
+        private static void OnOsMajor(int osMajor, Action action)
+        {
+            FieldInfo os = typeof(Environment).GetField("os", BindingFlags.NonPublic | BindingFlags.Static);
+            object machineOs = os.GetValue(null);
+            os.SetValue(null, new OperatingSystem(PlatformID.Win32NT, new Version(osMajor, 1)));
+            try
+            {
+                action();
             }
             finally
             {

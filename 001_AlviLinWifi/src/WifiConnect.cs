@@ -255,8 +255,9 @@ namespace AlviLin.Wifi
 
         private string getStringForSSID(Wlan.Dot11Ssid ssid)
         {
-            // Only SSIDLength bytes are decoded, as ASCII, so bytes above 0x7F come out as '?'.
-            return Encoding.ASCII.GetString(ssid.SSID,0,(int)ssid.SSIDLength);
+            // Only SSIDLength bytes are decoded, one character a byte (Latin-1), so that
+            // ConvertToHex gives the same bytes back when the name is connected to.
+            return Encoding.GetEncoding(28591).GetString(ssid.SSID,0,(int)ssid.SSIDLength);
         }
 
         //ネットワーク関係の処理。
@@ -352,17 +353,24 @@ namespace AlviLin.Wifi
             {
                 // Outside major version 6, every entry gets an array sized to the current
                 // connection's BSSID. Only the entry whose SSID equals the current profile name
-                // receives the bytes; the rest stay zero-filled.
-                for (int l = 0; l < winfos.Length; ++l)
+                // receives the bytes; the rest stay zero-filled. With no current connection,
+                // reading it throws, and every entry keeps bssid null.
+                try
                 {
-                    winfos[l].bssid = new byte[m_wint.CurrentConnection.wlanAssociationAttributes.dot11Bssid.Length];
-                    if (winfos[l].ssid == m_wint.CurrentConnection.profileName)
+                    for (int l = 0; l < winfos.Length; ++l)
                     {
-                        for (int j = 0; j < m_wint.CurrentConnection.wlanAssociationAttributes.dot11Bssid.Length; ++j)
+                        winfos[l].bssid = new byte[m_wint.CurrentConnection.wlanAssociationAttributes.dot11Bssid.Length];
+                        if (winfos[l].ssid == m_wint.CurrentConnection.profileName)
                         {
-                            winfos[l].bssid[j] = m_wint.CurrentConnection.wlanAssociationAttributes.dot11Bssid[j];
+                            for (int j = 0; j < m_wint.CurrentConnection.wlanAssociationAttributes.dot11Bssid.Length; ++j)
+                            {
+                                winfos[l].bssid[j] = m_wint.CurrentConnection.wlanAssociationAttributes.dot11Bssid[j];
+                            }
                         }
                     }
+                }
+                catch (Win32Exception)
+                {
                 }
 
             }
