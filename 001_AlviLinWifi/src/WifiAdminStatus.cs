@@ -151,7 +151,8 @@ namespace AlviLin.Wifi
 
             // Only dwIndex and dwAdminStatus are filled in. Every other field is left at its
             // default.
-            SetIfEntry(ref mib_ifrow);
+            int error = SetIfEntry(ref mib_ifrow);
+            if (error != 0) { throw new Exception("Wireless adapter status not set, error " + error); }
         } 
         #endregion
     
