@@ -101,6 +101,15 @@ namespace AlviLin.Tests
         }
 
         [Fact]
+        public void PostAfterAFetchSendsARequestOfItsOwn()
+        {
+            NetworkManager manager = new NetworkManager("nobody");
+            string fetched = manager.getServerResponse();
+
+            Assert.Equal(fetched, manager.Post("validate=nobody"));
+        }
+
+        [Fact]
         public void SyncWithoutTheServerCannotConnect()
         {
             TcpListener unused = new TcpListener(IPAddress.Loopback, 0);

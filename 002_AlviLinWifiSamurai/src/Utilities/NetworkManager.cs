@@ -80,6 +80,10 @@ namespace AlviLin.WifiSamurai.Utilities
             finally
             {
                 request = null;
+                if (response != null)
+                {
+                    response.Close();
+                }
                 response = null;
             }
             return _xml;
@@ -173,6 +177,8 @@ namespace AlviLin.WifiSamurai.Utilities
             // Convert the string to a byte array
             byte[] post = Encoding.UTF8.GetBytes(postData);
 
+            // A request is sent once, so each post makes its own.
+            request = (HttpWebRequest)WebRequest.Create(requestUrl);
             request.Method = "POST";
             request.Timeout = TIME_OUT;
             request.ContentLength = post.Length;
