@@ -33,6 +33,10 @@ namespace AlviLin.WifiSamurai
             graph.DrawRectangle(blackPen, rect);
             graph.DrawString("Info", drawFont, drawBrush, rectF);
 
+            blackPen.Dispose();
+            drawFont.Dispose();
+            drawBrush.Dispose();
+
         }
 
 

@@ -112,6 +112,8 @@ namespace AlviLin.WifiSamurai
         private void GetSyncSettings()
         {            
             lbxAccessPointList.Items.Clear();
+            // A list from an earlier sync is not installed again when this one fails.
+            parseXMLOK = false;
             // Generate hash.		    
             string userhash = this.GetUserHash( );
             // GetUserHash signals every failure with an empty string and has already told the user
@@ -158,7 +160,7 @@ namespace AlviLin.WifiSamurai
             {
                 bConnFound = netman.IsNetworkAvailable();
                 count++;
-                if ( count > 5 )
+                if ( bConnFound == false && count > 5 )
                 {
                     return false;
                 }
