@@ -1,8 +1,6 @@
 using System;
 using System.Text;
 using MetaGeek.Net.NativeWifi;
-using Wlan = MetaGeek.Net.NativeWifi.Wlan;
-using WlanClient = MetaGeek.Net.NativeWifi.WlanClient;
 using System.ComponentModel;
 
 namespace AlviLin.Wifi
@@ -77,8 +75,7 @@ namespace AlviLin.Wifi
             string hex = "";
             foreach (char c in asciiString)
             {
-                int tmp = c;
-                hex += String.Format("{0:x2}", (uint)System.Convert.ToUInt32(tmp.ToString()));
+                hex += String.Format("{0:x2}", (uint)c);
             }
             return hex;
         }
