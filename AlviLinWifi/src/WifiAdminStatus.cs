@@ -8,7 +8,7 @@ namespace AlviLin.Wifi
     {
         #region API
 
-        #region [-02] - reference the api <DLL-Import>
+        #region reference the api <DLL-Import>
         const int MAX_INTERFACE_NAME_LEN = 256;
         const int MAXLEN_PHYSADDR = 8;
         const int MAXLEN_IFDESCR = 256;
@@ -69,7 +69,7 @@ namespace AlviLin.Wifi
         static extern Int32 SetIfEntry(ref MIB_IFROW mib_ifrow);
         #endregion
 
-        #region [-00] - declare constant variables for interface types
+        #region declare constant variables for interface types
 
         //You can point to http://msdn.microsoft.com/en-us/library/aa921705.aspx for more interface types definitions.
         const int IF_TYPE_OTHER = 1;
@@ -84,12 +84,12 @@ namespace AlviLin.Wifi
 
         #endregion
 
-        #region [-01] - declare adapter admin statuses
+        #region declare adapter admin statuses
         const int MIB_IF_ADMIN_STATUS_DOWN = 2;
         const int MIB_IF_ADMIN_STATUS_UP = 1;
         #endregion
 
-        #region [-03] - declare wireless operating states
+        #region declare wireless operating states
         const int MIB_IF_OPER_STATUS_NON_OPERATIONAL = 0;
         const int MIB_IF_OPER_STATUS_UNREACHABLE = 1;
         const int MIB_IF_OPER_STATUS_DISCONNECTED = 2;
@@ -100,7 +100,7 @@ namespace AlviLin.Wifi
 
         #endregion
 
-        #region [-04] - Get the wireless network interface index
+        #region Get the wireless network interface index
         static int GetWirelessAdapterIndex()
         {
             int wirelessIndex = 0;
@@ -115,7 +115,7 @@ namespace AlviLin.Wifi
                 string descr  = new string(mib_ifrow.bDescr);
                 // The fixed 256-char buffer is padded with NULs and spaces, so these are stripped
                 // before matching.
-                string trimed = descr.Trim(new char[] {(char) 0, (char) ' ' });
+                string trimed = descr.Trim(new char[] {(char) 0, ' ' });
                 // The match is case-sensitive, so a description containing "wireless" but not
                 // "Wireless" is never picked.
                 if (trimed.Contains("Wireless"))
@@ -133,7 +133,7 @@ namespace AlviLin.Wifi
         }
         #endregion
 
-        #region [-05] - Set the wireless network adapter admin status
+        #region Set the wireless network adapter admin status
         /// <summary>
         /// Disable sets the adapter down, and every other PowerStatus value sets it up.
         /// </summary>
