@@ -17,21 +17,18 @@ namespace AlviLin.WifiSamurai
             SolidBrush drawBrush = new SolidBrush( Color.Peru);
 
             Rectangle rect = this.tabControl1.GetTabRect(0);
-            RectangleF rectF = this.tabControl1.GetTabRect(0);
             graph.DrawRectangle(blackPen, rect);
             // The captions are fixed here, so they must match the tab page order and text set in
             // the designer.
-            graph.DrawString("Sync Settings", drawFont, drawBrush, rectF);
+            graph.DrawString("Sync Settings", drawFont, drawBrush, rect);
 
             rect = this.tabControl1.GetTabRect(1);
-            rectF = this.tabControl1.GetTabRect(1);
             graph.DrawRectangle(blackPen, rect);
-            graph.DrawString("WiFi", drawFont, drawBrush, rectF);
+            graph.DrawString("WiFi", drawFont, drawBrush, rect);
 
             rect = this.tabControl1.GetTabRect(2);
-            rectF = this.tabControl1.GetTabRect(2);
             graph.DrawRectangle(blackPen, rect);
-            graph.DrawString("Info", drawFont, drawBrush, rectF);
+            graph.DrawString("Info", drawFont, drawBrush, rect);
 
             blackPen.Dispose();
             drawFont.Dispose();

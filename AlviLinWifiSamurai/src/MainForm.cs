@@ -69,12 +69,12 @@ namespace AlviLin.WifiSamurai
         private void User_Load()
         {
             // load account and syncpin from settings
-            string acctName = ConfigurationSettings.AppSettings.Get("AcctName").ToString().Trim( );
+            string acctName = ConfigurationSettings.AppSettings.Get("AcctName").Trim( );
             // Trim only clears the ends, so line breaks inside the stored value are removed here.
             acctName = acctName.Replace( "\n" , "" );
             acctName = acctName.Replace( "\r" , "" );
 
-            string syncpin = ConfigurationSettings.AppSettings.Get("Syncpin").ToString().Trim();
+            string syncpin = ConfigurationSettings.AppSettings.Get("Syncpin").Trim();
             syncpin = syncpin.Replace( "\n" , "" );
             syncpin = syncpin.Replace( "\r" , "" );
 
@@ -177,7 +177,7 @@ namespace AlviLin.WifiSamurai
         {
             foreach (char charc in input)
             {
-                if ((int) charc > 127)
+                if (charc > 127)
                     return true;
             }
             return false;
@@ -192,7 +192,7 @@ namespace AlviLin.WifiSamurai
             }
 
             // Strip out the gmail suffix (if any)
-            string acctname = ( tbUsername.Text ).ToLower( );
+            string acctname = tbUsername.Text.ToLower( );
             string syncpin = tbSyncpin.Text;
 
             if ((ContainsStrangeChars(acctname)) || (ContainsStrangeChars(syncpin)))
@@ -207,14 +207,9 @@ namespace AlviLin.WifiSamurai
             acctname = acctname.Replace( "@gmail.com" , "" );
 			CryptoManager cm = new CryptoManager( );
 
-			string strAcctHash = cm.GenerateSHA1Hash( acctname , System.Text.Encoding.UTF8 ) ;
-			string strSyncpinHash = cm.GenerateSHA1Hash( syncpin , System.Text.Encoding.UTF8 ); 
-			string strSecretHash = cm.GenerateSHA1Hash( "SECRET_PLACEHOLDER" , System.Text.Encoding.UTF8 ); 
-            string strHash;
             // Concatenate username, syncpin and secret together.
-			strHash = acctname + ":" + syncpin + ":" + "SECRET_PLACEHOLDER";
-			string strUserHash = "";
-			strUserHash = cm.GenerateSHA1Hash( strHash , System.Text.Encoding.UTF8 );
+			string strHash = acctname + ":" + syncpin + ":" + "SECRET_PLACEHOLDER";
+			string strUserHash = cm.GenerateSHA1Hash( strHash , System.Text.Encoding.UTF8 );
             // Save username and syncpin
             ConfigurationSettings.Save("AcctName", acctname);
             // This runs only after validation passes, and it stores the lowercased, suffix-free
@@ -241,7 +236,7 @@ namespace AlviLin.WifiSamurai
                 strStatus = strStatus.Replace( "\n" , "" );
                 strStatus = strStatus.ToLower( );
                 bool bOK = false;
-                if ( strStatus.ToLower( ).Equals( "ok" ) == true )
+                if ( strStatus.Equals( "ok" ) == true )
                 {
                     bOK = true;
                 }
@@ -267,7 +262,7 @@ namespace AlviLin.WifiSamurai
                 for (int i = 0; i < xmlWifiNodeList.Count; i++)
                 {                    
                     // The whole text of each node is handed to AccessPoint for parsing.
-                    string accessPointInfo = (xmlWifiNodeList.Item(i)).InnerText;
+                    string accessPointInfo = xmlWifiNodeList.Item(i).InnerText;
                     myAccessPointList[i] = new AccessPoint( accessPointInfo );           
                 }
 
@@ -328,7 +323,6 @@ namespace AlviLin.WifiSamurai
 
 		private void lbxServerUrlTemp_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			ListBox d = (ListBox)sender;
 		}
 
 		private void btnSaveNotification_Click(object sender, System.EventArgs e)
