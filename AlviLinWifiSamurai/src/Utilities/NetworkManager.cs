@@ -61,13 +61,8 @@ namespace AlviLin.WifiSamurai.Utilities
             try
             {
                 response = (HttpWebResponse)request.GetResponse();
-                int contentLength = (int)response.ContentLength;
-                string contentType = response.ContentType;
-                string stateDescription = response.StatusDescription;
-
-                byte[] data; 
                 Stream stream = response.GetResponseStream();
-                data = StreamToByteArray(stream);
+                byte[] data = StreamToByteArray(stream);
                 stream.Close();
 
                 response.Close();
@@ -199,7 +194,7 @@ namespace AlviLin.WifiSamurai.Utilities
                 response = (HttpWebResponse)request.GetResponse();
                 Stream xmlStream = response.GetResponseStream();
                 xmlDoc.Load(xmlStream);
-                xml = xmlDoc.InnerXml.ToString();
+                xml = xmlDoc.InnerXml;
 
                 endDateTime = DateTime.Now;
                 spanTime = endDateTime - startDateTime;
