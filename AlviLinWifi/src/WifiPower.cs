@@ -137,12 +137,12 @@ namespace AlviLin.Wifi
             Shell32.Shell shell = new Shell32.Shell();
 
             //[ネットワーク接続]のシェル名前空間を取得する
-            Shell32.Folder system32Folder = shell.NameSpace(3);
+            Shell32.Folder controlPanelFolder = shell.NameSpace(3);
 
 
             // Special folder 3 is the Control Panel. Its items are searched for the network
             // connections folder.
-            Shell32.FolderItems folderItems = system32Folder.Items();
+            Shell32.FolderItems folderItems = controlPanelFolder.Items();
             string japaneseName = "ネットワーク接続";
             foreach (Shell32.FolderItem fi in folderItems)
             {
